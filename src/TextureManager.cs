@@ -177,7 +177,7 @@ public class TextureManager : MonoBehaviour
 			}
 			else
 			{
-                UIAlert.showTips("资源加载出错！");
+                DontDestroy.ShowTips("资源加载出错！");
             }
         }
 	}

@@ -73,7 +73,7 @@ public class UILenTime : MonoBehaviour
         string str = "";
         if (showDayAndHour)
         {
-            if (lenTime > 24 * 3600)
+            if (lenTime >= 24 * 3600)
             {
                 str += lenTime / (24 * 3600) + "天";
             }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ABLoadHandler
+{
+    void LoadFinish(AssetBundle ab, string name);
+}

@@ -1,0 +1,4 @@
+public interface LenTimeHandler
+{
+    void doTimeEnd();
+}

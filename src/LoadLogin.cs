@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoadLogin : MonoBehaviour
+{
+    public static bool onlyPhoneLogin;
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace game;
+
+public class SysData
+{
+    public static Dictionary<int, MGoodObj> sysGoodMap = new Dictionary<int, MGoodObj>();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface TextureDownEvent
+{
+    void DownFinish(Texture tex, string imgname);
+}
