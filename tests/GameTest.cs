@@ -11,9 +11,13 @@ using Xunit;
 
 public class GameTest
 {
+    private static int plamPort = freePort();
+    private static int gamePort = freePort();
+
     static GameTest()
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+        Server.start(plamPort, gamePort);
     }
 
     public GameTest()
@@ -22,6 +26,8 @@ public class GameTest
         Game.role = new Role();
         TextureUtils.clearCache(1);
         TextureManager.texBeta = 0;
+        Game.PlamPort = plamPort;
+        Game.ServerPort = gamePort;
         foreach (string file in Directory.GetFiles(Application.persistentDataPath, "*", SearchOption.AllDirectories))
         {
             File.Delete(file);
@@ -35,6 +41,15 @@ public class GameTest
         obj.AddComponent<TextureDownObj>();
         obj.AddComponent<DontDestroy>();
         return obj;
+    }
+
+    protected static TextureObj textureObj(string name)
+    {
+        GameObject obj = new GameObject(name);
+        TextureObj textureObj = obj.AddComponent<TextureObj>();
+        textureObj.tex = obj.AddComponent<UITexture>();
+        textureObj.name = name;
+        return textureObj;
     }
 
     protected static void run(Func<bool> done)

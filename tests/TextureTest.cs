@@ -17,15 +17,6 @@ public class TextureTest : GameTest
         Game.role.textureDownMap[downObj.name] = downObj;
     }
 
-    private static TextureObj textureObj(string name)
-    {
-        GameObject obj = new GameObject(name);
-        TextureObj textureObj = obj.AddComponent<TextureObj>();
-        textureObj.tex = obj.AddComponent<UITexture>();
-        textureObj.name = name;
-        return textureObj;
-    }
-
     [Fact]
     public void textureByUrlOntoUITexture()
     {
