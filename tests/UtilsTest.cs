@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using game;
 using UnityEngine;
@@ -29,20 +30,20 @@ public class UtilsTest : GameTest, LenTimeHandler
         item.width = 100;
         item.height = 100;
 
-        spring.CheckIfSpringPanel(scrollView, grid.transform);
-        Assert.True(spring.IsSpring);
-        view.transform.localPosition = new Vector3(0, 80, 0);
-        scrollView.Press(false);
-        Engine.step(1);
-        Assert.Equal(0, view.transform.localPosition.y);
+        Func<float> dragDownAndLetGo = () =>
+        {
+            spring.CheckIfSpringPanel(scrollView, grid.transform);
+            view.transform.localPosition = new Vector3(0, 80, 0);
+            scrollView.Press(false);
+            Engine.step(1);
+            return view.transform.localPosition.y;
+        };
 
+        Assert.Equal(0, dragDownAndLetGo());
+        Assert.True(spring.IsSpring);
         item.height = 500;
-        spring.CheckIfSpringPanel(scrollView, grid.transform);
+        Assert.Equal(80, dragDownAndLetGo());
         Assert.False(spring.IsSpring);
-        view.transform.localPosition = new Vector3(0, 80, 0);
-        scrollView.Press(false);
-        Engine.step(1);
-        Assert.Equal(80, view.transform.localPosition.y);
     }
 
     [Fact]
