@@ -218,7 +218,7 @@ public class DontDestroy : MonoBehaviour
 
         int musicSet = Game.role.saveObj.openMusic;
         AudioSource music = dontObj.GetComponent<AudioSource>();
-        if (music != null)
+        if (music != null && musicSet != 1)
         {
             music.clip = Resources.Load("Music/GameScene/bgm_game", typeof(AudioClip)) as AudioClip;
             music.enabled = false;

@@ -9,6 +9,7 @@ public class ScrollViewReSpring : MonoBehaviour
     /// </summary>
     private Bounds _bound;
     private Vector2 _originalPos;
+    private bool _setOnFinish = false;
 
     public bool IsSpring
     {
@@ -23,6 +24,11 @@ public class ScrollViewReSpring : MonoBehaviour
     }
     private void SetOnFinish(UIScrollView sv)
     {
+        if (_setOnFinish)
+        {
+            return;
+        }
+        _setOnFinish = true;
         sv.onDragFinished += () =>
         {
             if (_showSpring)

@@ -28,11 +28,11 @@ public class TextureManager : MonoBehaviour
 
 	void Start ()
 	{
-		loadTextureXml();
 		if (PlayerPrefs.HasKey("texBeta"))
 		{
 			texBeta = PlayerPrefs.GetInt("texBeta");
 		}
+		loadTextureXml();
 	}
 
 	private void loadTextureXml()
@@ -57,7 +57,7 @@ public class TextureManager : MonoBehaviour
 		Debug.Log("_______________json:" + json + ",saveVersion:" + saveVersion);
 		if (!string.IsNullOrEmpty(json))
 		{
-			Dictionary<string, object> paraMap = Json.Deserialize(json) as Dictionary<string, object>;
+			Dictionary<string, object> paraMap = Json.Deserialize(json) as Dictionary<string, object> ?? new Dictionary<string, object>();
 
             if (paraMap.ContainsKey("abResUrl"))
             {
@@ -80,7 +80,7 @@ public class TextureManager : MonoBehaviour
             }
 
 
-            if (paraMap["code"].ToString().Equals("1"))
+            if (paraMap.ContainsKey("code") && paraMap["code"].ToString().Equals("1"))
 			{
 				if (paraMap.ContainsKey("gm"))
 				{
@@ -118,8 +118,8 @@ public class TextureManager : MonoBehaviour
 		{
 			File.WriteAllBytes(Application.persistentDataPath + "/" + xmlFileName, www.bytes);
 			PlayerPrefs.SetString("tex_version", curVersion);
-			loadLocalTextureXml();
 		}
+		loadLocalTextureXml();
     }
 
 	private void loadLocalTextureXml()

@@ -101,7 +101,7 @@ public class TextureUtils
             }
 			else if (!string.IsNullOrEmpty(url))
 			{
-				if (name != null)
+				if (string.IsNullOrEmpty(name))
 				{
 					name = url.Substring(url.LastIndexOf("/") + 1);
 				}

@@ -114,8 +114,8 @@ public class UIGM : MonoBehaviour
         {
             obj = Instantiate(Resources.Load("Prefabs/UIGM")) as GameObject;
             obj.name = "UIGM";
+            obj.GetComponent<UIGM>().initData();
         }
-        obj.GetComponent<UIGM>().initData();
         obj.transform.localScale = new Vector3(1, 1, 1);
         obj.transform.localPosition = new Vector3(0, 0, 0);
     }

@@ -37,7 +37,7 @@ public class UILenTime : MonoBehaviour
 
     void Update()
     {
-        if (pause)
+        if (pause || lenTime <= 0)
         {
             return;
         }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -57,6 +58,22 @@ public class ServerTest : GameTest
         Engine.step(0);
 
         Assert.Equal("资源加载出错！", GameObject.Find("UITips").GetComponentInChildren<UILabel>().text);
+    }
+
+    [Theory]
+    [InlineData("texture/textures.xml#")]
+    [InlineData("ver.json#")]
+    public void textureManagerReadsTheSavedListWhenThePlatformOrTheDownloadFails(string platform)
+    {
+        string www = Path.Combine(AppContext.BaseDirectory, "www");
+        File.WriteAllText(Path.Combine(www, "ver.json"), "{\"code\":1,\"ver\":\"1\",\"plamResUrl\":\"http://127.0.0.1:" + freePort() + "/\"}");
+        File.Copy(Path.Combine(www, "texture", "textures.xml"), Path.Combine(Application.persistentDataPath, "textures.xml"));
+        GameObject obj = boot();
+        Game.plamResXmlUrl = Game.plamResUrl + platform;
+        obj.AddComponent<TextureManager>();
+        run(() => Game.role.textureDownMap.Count > 0);
+
+        Assert.Equal(2, Game.role.textureDownMap.Count);
     }
 
     [Fact]

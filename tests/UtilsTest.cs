@@ -99,5 +99,9 @@ public class UtilsTest : GameTest, LenTimeHandler
         Engine.step(1);
         Assert.Equal("已结束", label.text);
         Assert.True(timeEnded);
+        timeEnded = false;
+        Thread.Sleep(1100);
+        Engine.step(1);
+        Assert.False(timeEnded);
     }
 }
