@@ -96,6 +96,6 @@ public class ScrollViewReSpring : MonoBehaviour
 
     private void PanelSpring(UIScrollView sv)
     {
-        SpringPanel.Begin(sv.panel.cachedGameObject, (Vector3)_originalPos, 8f);
+        SpringPanel.Begin(sv.panel.cachedGameObject, _originalPos, 8f);
     }
 }

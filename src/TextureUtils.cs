@@ -10,7 +10,7 @@ public class TextureUtils
 {
 
 	private static Dictionary<string, Texture> iconMap=new Dictionary<string, Texture>();
-	private static Dictionary<string, Texture> map=map=new Dictionary<string, Texture>();
+	private static Dictionary<string, Texture> map=new Dictionary<string, Texture>();
 	
 	private static string imagePath=null;
 

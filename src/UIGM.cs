@@ -28,7 +28,7 @@ public class UIGM : MonoBehaviour
             float picY = 150;
 
             float xx = (id % 2) * 400 + picX;
-            float yy = -(id / 2) * (picY + 0) + picY;
+            float yy = -(id / 2) * picY + picY;
 
             obj.transform.localScale = new Vector3(1, 1, 1);
             obj.transform.localPosition = new Vector3(xx, yy, 0);
