@@ -242,7 +242,7 @@ public class DontDestroy : MonoBehaviour
     private void Update()
     {
         long ct = DateTime.Now.Ticks;
-        if ((int)((ct - beforTime) / 10000000) < 1)
+        if ((ct - beforTime) / TimeSpan.TicksPerSecond < 1)
         {
             return;
         }

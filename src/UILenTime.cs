@@ -43,7 +43,7 @@ public class UILenTime : MonoBehaviour
         }
 
         long ct = DateTime.Now.Ticks;
-        if ((int)((ct - beforTime) / 10000000) < 1)
+        if ((ct - beforTime) / TimeSpan.TicksPerSecond < 1)
         {
             return;
         }
