@@ -106,8 +106,7 @@ public class DontDestroy : MonoBehaviour
             String uidstr = PlayerPrefs.GetString("data_uid");
             if (!string.IsNullOrEmpty(uidstr))
             {
-                long uitaouid = long.Parse(uidstr);
-                msaveobj.uid = uitaouid;
+                msaveobj.uid = long.Parse(uidstr);
             }
         }
 
@@ -116,8 +115,7 @@ public class DontDestroy : MonoBehaviour
             String phonestr = PlayerPrefs.GetString("data_phone");
             if (!string.IsNullOrEmpty(phonestr))
             {
-                long phone = long.Parse(phonestr);
-                msaveobj.phone = phone;
+                msaveobj.phone = long.Parse(phonestr);
             }
         }
 
@@ -147,8 +145,7 @@ public class DontDestroy : MonoBehaviour
 
         if (PlayerPrefs.HasKey("set_yinxiao"))
         {
-            int sound = PlayerPrefs.GetInt("set_yinxiao");
-            msaveobj.openVoice = sound;
+            msaveobj.openVoice = PlayerPrefs.GetInt("set_yinxiao");
         }
         else
         {
@@ -157,8 +154,7 @@ public class DontDestroy : MonoBehaviour
 
         if (PlayerPrefs.HasKey("set_beforqu"))
         {
-            int boforqu = PlayerPrefs.GetInt("set_beforqu");
-            msaveobj.beforqu = boforqu;
+            msaveobj.beforqu = PlayerPrefs.GetInt("set_beforqu");
         }
         else
         {
@@ -167,8 +163,7 @@ public class DontDestroy : MonoBehaviour
 
         if (PlayerPrefs.HasKey("set_yinshen"))
         {
-            int yinshen = PlayerPrefs.GetInt("set_yinshen");
-            msaveobj.bYinShen = yinshen;
+            msaveobj.bYinShen = PlayerPrefs.GetInt("set_yinshen");
         }
         else
         {
@@ -177,8 +172,7 @@ public class DontDestroy : MonoBehaviour
 
         if (PlayerPrefs.HasKey("set_serverid"))
         {
-            int serverid = PlayerPrefs.GetInt("set_serverid");
-            msaveobj.sreverId = serverid;
+            msaveobj.sreverId = PlayerPrefs.GetInt("set_serverid");
         }
         else
         {

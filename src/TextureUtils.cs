@@ -47,9 +47,7 @@ public class TextureUtils
 		{
 			if (iconMap.ContainsKey(url))
 			{
-				Texture mr = iconMap[url];
-			
-				tex.mainTexture = mr;
+				tex.mainTexture = iconMap[url];
 			}
 			else
 			{
