@@ -132,7 +132,7 @@ public class TextureManager : MonoBehaviour
 			mXmlDoc.Load(path);
 			if (mXmlDoc != null)
 			{
-				int i = 0;
+				int addCount = 0;
 				XmlNodeList nodeLis = mXmlDoc.GetElementsByTagName("file");
 				foreach (XmlElement item in nodeLis)
 				{
@@ -145,7 +145,7 @@ public class TextureManager : MonoBehaviour
 
 					if (UILoading.bLoadAdd && !string.IsNullOrEmpty(item.GetAttribute("add")))
 					{
-						i++;
+						addCount++;
 						mTextureDownObj.add = 1;
 					}
 					if (!string.IsNullOrEmpty(item.GetAttribute("nadd")))
@@ -158,13 +158,13 @@ public class TextureManager : MonoBehaviour
 
 				if (UILoading.bLoadAdd)
 				{
-					UILoading.loadAllCount = i;
+					UILoading.loadAllCount = addCount;
 				}
 				else
 				{
 					UILoading.loadAllCount = Game.role.textureDownMap.Count;
 				}
-				Debug.Log("_______________loadLocalTextureXml______addCount:" + i + ",bAdd:" + UILoading.bLoadAdd + ",mapSize:" + Game.role.textureDownMap.Count);
+				Debug.Log("_______________loadLocalTextureXml______addCount:" + addCount + ",bAdd:" + UILoading.bLoadAdd + ",mapSize:" + Game.role.textureDownMap.Count);
 			}
 		}
 		catch (Exception)
